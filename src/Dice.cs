@@ -11,9 +11,7 @@ public class Dice
         int temp = 0;
 
 
-        // Random.Range with float bounds can return the upper bound, so a roll of diceSize + 1 is
-        // possible before the cast truncates.
-        temp = (int)Random.Range(1.0f, diceSize + 1.0f);
+        temp = Random.Range(1, diceSize + 1);
 
         if (numberOfDice > 1)
         {

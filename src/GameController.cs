@@ -315,6 +315,10 @@ public class GameController : MonoBehaviour
         blubberTokens = 0;
         RollShips(5);
         PopulateShipPurchasePanel();
+        foreach (GameObject panel in hireSailorPanels)
+        {
+            Destroy(panel);
+        }
         RollPortSailors(20);
         PopulateHireSailorPanel();
 
@@ -506,6 +510,7 @@ public class GameController : MonoBehaviour
     {
         catchStrengthModifier = 0;
         whaleStrengthModifier = 0;
+        whaleBTValueModifier = 0;
         HuntModifiers(dice.Roll(1, 20));
         if (extraHunt)
         {
@@ -602,8 +607,8 @@ public class GameController : MonoBehaviour
 
 
     /// <summary>
-    /// Applies one d20 effect to the coming hunt; flags set here are cleared by Hunt, but
-    /// whaleBTValueModifier is never reset and carries into later catches.
+    /// Applies one d20 effect to the coming hunt; flags set here are cleared by Hunt, and its
+    /// modifiers are reset before each hunt.
     /// </summary>
     void HuntModifiers(int diceRoll)
     {
@@ -750,7 +755,12 @@ public class GameController : MonoBehaviour
                 break;
             case 9:
                 int tempRoll14 = dice.Roll(1, 6);
-                ship.KillCrew(tempRoll14);
+                for (int i = 0; i < tempRoll14; i++)
+                {
+                    Sailor temp = new Sailor();
+                    temp.RollSailor();
+                    ship.AddCrew(temp);
+                }
                 eventLog.Add(string.Format("Recruit {0} crew", tempRoll14));
                 break;
             case 10:
