@@ -45,6 +45,17 @@ public class JobTests
 		return Frame("buy 1");
 	}
 
+	/// <summary>
+	/// Hires the first offer that many times; five crew outlive any one sail, which kills four at most.
+	/// </summary>
+	void Hire(int sailors)
+	{
+		for (; sailors > 0; sailors--)
+		{
+			Frame("hire 1");
+		}
+	}
+
 	[Fact]
 	public void LaunchShowsTheStartScreenAndRefusesHiddenButtons()
 	{
@@ -104,11 +115,7 @@ public class JobTests
 	public void SailPlaysOneTurn()
 	{
 		Buy();
-		Frame("hire 1");
-		Frame("hire 1");
-		Frame("hire 1");
-		Frame("hire 1");
-		Frame("hire 1");
+		Hire(5);
 		string printed = Frame("sail");
 		Assert.InRange(controller.turn, 33, 39);
 		Assert.Contains(controller.ship.name + Environment.NewLine, printed);
@@ -121,8 +128,9 @@ public class JobTests
 	public void PortOffersNewSailorsOnTurnsOfTen()
 	{
 		Buy();
-		Frame("hire 1");
-		// A sail loses turns now and then, so it is tried until it lands on turn 30.
+		Hire(5);
+		// A sail loses turns now and then, so it is tried until it lands on turn 30; only the last
+		// try can kill crew or damage the hull.
 		for (int tries = 0; tries < 10 && controller.turn != 30; tries++)
 		{
 			controller.turn = 31;
