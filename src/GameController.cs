@@ -310,9 +310,13 @@ public class GameController : MonoBehaviour
         FocusShipBuyingPanel();
 
         extinctSpecies.Clear();
+        hiredSailors.Clear();
 
 
         blubberTokens = 0;
+        profitBlubber = 0;
+        lowStock = false;
+        overFishing = false;
         RollShips(5);
         PopulateShipPurchasePanel();
         foreach (GameObject panel in hireSailorPanels)
@@ -411,8 +415,9 @@ public class GameController : MonoBehaviour
                 lowStock = true;
             }
         }
-        // The port button shows only on turns 30, 20 and 10; other turns and turn 0 hide it.
-        if ((turn % 10 == 0) && turn != 0)
+        // The port button shows only on turns 30, 20 and 10 of a game not over; other turns, turn 0
+        // and the game over screen hide it.
+        if ((turn % 10 == 0) && turn != 0 && !gameOverPanel.activeSelf)
         {
             portButton.gameObject.SetActive(true);
         }

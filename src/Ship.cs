@@ -52,10 +52,11 @@ public class Ship
 
 	public void RectifyShip()
     {
-		// Crew cap is fixed at 20, matching maxCrew from RollShip.
+		// Crew cap is fixed at 20, matching maxCrew from RollShip; the sailors past it leave the list.
 		if (crew > 20)
         {
 			crew = 20;
+			crewList.RemoveRange(20, crewList.Count - 20);
         }
 		if(hull>maxHull)
         {

@@ -40,7 +40,10 @@ public class RuleTests
 		Assert.Equal(0, ship.crew);
 		Assert.Empty(ship.crewList);
 
-		ship.crew = 25;
+		for (int i = 0; i < 25; i++)
+		{
+			ship.AddCrew(new Sailor());
+		}
 		ship.RectifyShip();
 		Assert.Equal(new[] { 20, 5, 4 }, new[] { ship.crew, ship.hull, ship.rigging });
 		ship.crew = 3;
@@ -85,7 +88,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void EvenTurnsAgeTheStockFlagsAndTurnsOfTenShowPort()
+	public void EvenTurnsAgeTheStockFlagsAndTurnsOfTenShowPortUntilTheGameIsOver()
 	{
 		controller.ship = new Ship { crew = 1, hull = 1, maxHull = 1, rigging = 1, maxRigging = 1 };
 		controller.lowStock = controller.overFishing = true;
@@ -98,6 +101,13 @@ public class RuleTests
 		Call(controller, "NextTurn");
 		Assert.False(controller.lowStock);
 		Assert.True(controller.portButton.gameObject.activeSelf);
+
+		// A game over on a turn of ten shows no Port over the game over screen.
+		controller.ship.crew = 0;
+		controller.turn = 21;
+		Call(controller, "NextTurn");
+		Assert.True(controller.gameOverPanel.activeSelf);
+		Assert.False(controller.portButton.gameObject.activeSelf);
 	}
 
 	[Theory]
