@@ -9,7 +9,7 @@ public class StartScreenScript : MonoBehaviour
 	{
 
 		// Starts a fresh voyage; the controller must already be found in Start.
-		gameController.NewGame(); ;
+		gameController.NewGame();
 	}
 
 	public void QuitButtonClick()
