@@ -12,8 +12,7 @@ public class Sailor
 	public void RollSailor()
     {
 		// Name numbers can repeat; nothing keeps them unique.
-		int temp = dice.Roll(1,1000);
-		sailorName = string.Format("Sailor {0}",temp);
+		sailorName = string.Format("Sailor {0}", dice.Roll(1, 1000));
 		// Each skill is the sum of five d20, so 5 to 100.
 		seafaringSkill = dice.Roll(5, 20);
 		huntingSkill = dice.Roll(5, 20);

@@ -19,8 +19,7 @@ public class Ship
 	/// </summary>
 	public void RollShip()
     {
-		int temp = dice.Roll(1, 1000);
-		name = string.Format("Ship {0}", temp);
+		name = string.Format("Ship {0}", dice.Roll(1, 1000));
 		hull = dice.Roll(1,20);
 		maxHull = hull;
 		rigging = dice.Roll(1,20);
