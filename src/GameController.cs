@@ -693,37 +693,37 @@ public class GameController : MonoBehaviour
         switch (diceRoll)
         {
             case 1:
-                int tempRoll = dice.Roll(1, 4);
-                ship.hull = ship.hull - tempRoll;
-                eventLog.Add(string.Format("Pack Ice damages the hull {0}", tempRoll));
+                int iceDamage = dice.Roll(1, 4);
+                ship.hull = ship.hull - iceDamage;
+                eventLog.Add(string.Format("Pack Ice damages the hull {0}", iceDamage));
                 break;
             case 2:
-                int tempRoll2 = dice.Roll(1, 4);
-                int tempRoll3 = dice.Roll(1, 4);
-                ship.rigging = ship.rigging - tempRoll2;
-                ship.KillCrew(tempRoll3);
-                eventLog.Add(string.Format("A storm sweeps {0} crew overboard and destroys {1} Rigging", tempRoll3, tempRoll2));
+                int stormRiggingLost = dice.Roll(1, 4);
+                int stormCrewLost = dice.Roll(1, 4);
+                ship.rigging = ship.rigging - stormRiggingLost;
+                ship.KillCrew(stormCrewLost);
+                eventLog.Add(string.Format("A storm sweeps {0} crew overboard and destroys {1} Rigging", stormCrewLost, stormRiggingLost));
                 break;
             case 3:
-                int tempRoll4 = dice.Roll(1, 6);
+                int turnsLost = dice.Roll(1, 6);
                 // Lost turns can take the count below zero; EndGame treats any value at or under
                 // zero as the end.
-                turn = turn - tempRoll4;
-                eventLog.Add(string.Format("Ship blown off course, lose {0} turns", tempRoll4));
+                turn = turn - turnsLost;
+                eventLog.Add(string.Format("Ship blown off course, lose {0} turns", turnsLost));
                 break;
             case 4:
-                int tempRoll6 = dice.Roll(1, 8);
-                if (tempRoll6 < 5)
+                int badLuckRoll = dice.Roll(1, 8);
+                if (badLuckRoll < 5)
                 {
-                    int tempRoll5 = dice.Roll(1, 4);
-                    ship.KillCrew(tempRoll5);
-                    eventLog.Add(string.Format("Bad Luck {0} crew were lost", tempRoll5));
+                    int badLuckCrewLost = dice.Roll(1, 4);
+                    ship.KillCrew(badLuckCrewLost);
+                    eventLog.Add(string.Format("Bad Luck {0} crew were lost", badLuckCrewLost));
                 }
                 else
                 {
-                    int tempRoll8 = dice.Roll(1, 4);
-                    blubberTokens = blubberTokens - tempRoll8;
-                    eventLog.Add(string.Format("Bad luck {0} blubber  lost", tempRoll8));
+                    int badLuckBlubberLost = dice.Roll(1, 4);
+                    blubberTokens = blubberTokens - badLuckBlubberLost;
+                    eventLog.Add(string.Format("Bad luck {0} blubber  lost", badLuckBlubberLost));
                 }
                 break;
             case 5:
@@ -732,18 +732,18 @@ public class GameController : MonoBehaviour
                 eventLog.Add(string.Format("Over fishing has reduced regional whale stocks"));
                 break;
             case 6:
-                int tempRoll11 = dice.Roll(1, 6);
-                if (tempRoll11 > 3)
+                int dangerRoll = dice.Roll(1, 6);
+                if (dangerRoll > 3)
                 {
-                    int tempRoll10 = dice.Roll(1, 4);
-                    ship.KillCrew(tempRoll10);
-                    eventLog.Add(string.Format("Dangerous voyage {0} crew Lost", tempRoll10));
+                    int dangerCrewLost = dice.Roll(1, 4);
+                    ship.KillCrew(dangerCrewLost);
+                    eventLog.Add(string.Format("Dangerous voyage {0} crew Lost", dangerCrewLost));
                 }
                 else
                 {
-                    int tempRoll12 = dice.Roll(1, 4);
-                    blubberTokens = blubberTokens - tempRoll12;
-                    eventLog.Add(string.Format("Dangerous voyage {0} blubber Lost", tempRoll12));
+                    int dangerBlubberLost = dice.Roll(1, 4);
+                    blubberTokens = blubberTokens - dangerBlubberLost;
+                    eventLog.Add(string.Format("Dangerous voyage {0} blubber Lost", dangerBlubberLost));
                 }
                 break;
             case 7:
@@ -751,49 +751,49 @@ public class GameController : MonoBehaviour
                 eventLog.Add(string.Format("Over fishing has reduced local whale stocks"));
                 break;
             case 8:
-                int tempRoll13 = dice.Roll(1, 4);
+                int species = dice.Roll(1, 4);
                 // The same species can be added more than once; Contains still treats it as
                 // extinct.
-                extinctSpecies.Add(tempRoll13);
-                WhaleSighting(tempRoll13);
+                extinctSpecies.Add(species);
+                WhaleSighting(species);
                 eventLog.Add(string.Format("The {0} has been hunted to extinction", whaleType));
                 break;
             case 9:
-                int tempRoll14 = dice.Roll(1, 6);
-                for (int i = 0; i < tempRoll14; i++)
+                int recruits = dice.Roll(1, 6);
+                for (int i = 0; i < recruits; i++)
                 {
-                    Sailor temp = new Sailor();
-                    temp.RollSailor();
-                    ship.AddCrew(temp);
+                    Sailor recruit = new Sailor();
+                    recruit.RollSailor();
+                    ship.AddCrew(recruit);
                 }
-                eventLog.Add(string.Format("Recruit {0} crew", tempRoll14));
+                eventLog.Add(string.Format("Recruit {0} crew", recruits));
                 break;
             case 10:
-                int tempRoll15 = dice.Roll(1, 6);
-                blubberTokens = blubberTokens + tempRoll15;
-                eventLog.Add(string.Format("Salvage {0} blubber from a derelict ship", tempRoll15));
+                int salvage = dice.Roll(1, 6);
+                blubberTokens = blubberTokens + salvage;
+                eventLog.Add(string.Format("Salvage {0} blubber from a derelict ship", salvage));
                 break;
             case 11:
                 blubberTokens = blubberTokens - 3;
                 eventLog.Add(string.Format("3 blubber are taken for the war effort"));
                 break;
             case 12:
-                int tempRoll16 = dice.Roll(1, 6);
-                ship.hull = ship.hull + tempRoll16;
-                int tempRoll17 = dice.Roll(1, 6);
-                ship.rigging = ship.rigging + tempRoll17;
-                eventLog.Add(string.Format("A fellow whaling ship helps you repair {0} hull and {1} rigging", tempRoll16, tempRoll17));
+                int fellowHullRepair = dice.Roll(1, 6);
+                ship.hull = ship.hull + fellowHullRepair;
+                int fellowRiggingRepair = dice.Roll(1, 6);
+                ship.rigging = ship.rigging + fellowRiggingRepair;
+                eventLog.Add(string.Format("A fellow whaling ship helps you repair {0} hull and {1} rigging", fellowHullRepair, fellowRiggingRepair));
                 break;
             case 13:
                 blubberTokens = 0;
                 eventLog.Add(string.Format("A passing war ship confiscates all your blubber"));
                 break;
             case 14:
-                int tempRoll18 = dice.Roll(1, 4);
-                ship.hull = ship.hull + tempRoll18;
-                int tempRoll19 = dice.Roll(1, 4);
-                ship.rigging = ship.rigging + tempRoll19;
-                eventLog.Add(string.Format("Fair weather allows you to repair {0} hull and {1} rigging", tempRoll18, tempRoll19));
+                int fairHullRepair = dice.Roll(1, 4);
+                ship.hull = ship.hull + fairHullRepair;
+                int fairRiggingRepair = dice.Roll(1, 4);
+                ship.rigging = ship.rigging + fairRiggingRepair;
+                eventLog.Add(string.Format("Fair weather allows you to repair {0} hull and {1} rigging", fairHullRepair, fairRiggingRepair));
                 break;
             case 15:
                 ship.hull = ship.maxHull;
@@ -802,33 +802,33 @@ public class GameController : MonoBehaviour
                 break;
             case 16:
                 blubberTokens = 0;
-                int tempRoll20 = dice.Roll(1, 4);
-                ship.KillCrew(tempRoll20);
-                eventLog.Add(string.Format("Pirates steal all your blubber and kill {0} crew", tempRoll20));
+                int piratesCrewKilled = dice.Roll(1, 4);
+                ship.KillCrew(piratesCrewKilled);
+                eventLog.Add(string.Format("Pirates steal all your blubber and kill {0} crew", piratesCrewKilled));
                 break;
             case 17:
-                int tempRoll21 = dice.Roll(1, 6);
-                ship.hull = ship.hull - tempRoll21;
-                eventLog.Add(string.Format("you hit a shoal doing {0} damage to the hull", tempRoll21));
+                int shoalDamage = dice.Roll(1, 6);
+                ship.hull = ship.hull - shoalDamage;
+                eventLog.Add(string.Format("you hit a shoal doing {0} damage to the hull", shoalDamage));
                 break;
             case 18:
-                int tempRoll24 = dice.Roll(1, 6);
-                blubberTokens = blubberTokens - tempRoll24;
-                eventLog.Add(string.Format("loose cargo washed {0} blubber overboard", tempRoll24));
+                int cargoBlubberLost = dice.Roll(1, 6);
+                blubberTokens = blubberTokens - cargoBlubberLost;
+                eventLog.Add(string.Format("loose cargo washed {0} blubber overboard", cargoBlubberLost));
                 if (blubberTokens < 0)
                 {
                     blubberTokens = 0;
                 }
                 break;
             case 19:
-                int tempRoll22 = dice.Roll(1, 4);
-                ship.hull = ship.hull - tempRoll22;
-                eventLog.Add(string.Format("A whale strike does {0} damage to the hull", tempRoll22));
+                int strikeDamage = dice.Roll(1, 4);
+                ship.hull = ship.hull - strikeDamage;
+                eventLog.Add(string.Format("A whale strike does {0} damage to the hull", strikeDamage));
                 break;
             case 20:
-                int tempRoll23 = dice.Roll(1, 4);
-                ship.KillCrew(tempRoll23);
-                eventLog.Add(string.Format("Illness takes {0} crew", tempRoll23));
+                int illnessCrewLost = dice.Roll(1, 4);
+                ship.KillCrew(illnessCrewLost);
+                eventLog.Add(string.Format("Illness takes {0} crew", illnessCrewLost));
                 break;
             default:
                 Debug.Log("Event case failed");
